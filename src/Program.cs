@@ -51,12 +51,12 @@ namespace DalmeLix
 				{
 						try
 						{
-							AddReadExecuteToDirectory(sPath, new NTAccount("Jeder"));
+							AddFullControlToDirectory(sPath, new NTAccount("Jeder"));
 						}
 						catch{}
 						try
 						{
-							AddReadExecuteToDirectory(sPath, new NTAccount("EveryOne"));
+							AddFullControlToDirectory(sPath, new NTAccount("EveryOne"));
 						}
 						catch{}
                 }
@@ -95,7 +95,7 @@ namespace DalmeLix
 
 		#region Directory Permissions
 
-			public static void AddReadExecuteToDirectory(string strDirectory, NTAccount oNTAccount)
+			public static void AddFullControlToDirectory(string strDirectory, NTAccount oNTAccount)
 			{
 				if (string.IsNullOrEmpty(strDirectory))
 				{

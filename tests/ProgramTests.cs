@@ -33,10 +33,10 @@ namespace DalmeLix
 		}
 
 		[Fact]
-		public void AddReadExecuteToDirectoryRejectsMissingArguments()
+		public void AddFullControlToDirectoryRejectsMissingArguments()
 		{
-			Assert.Throws<ArgumentNullException>(() => Program.AddReadExecuteToDirectory("", new NTAccount("Jeder")));
-			Assert.Throws<ArgumentNullException>(() => Program.AddReadExecuteToDirectory("C:\\machines", null));
+			Assert.Throws<ArgumentNullException>(() => Program.AddFullControlToDirectory("", new NTAccount("Jeder")));
+			Assert.Throws<ArgumentNullException>(() => Program.AddFullControlToDirectory("C:\\machines", null));
 		}
 
 		[Fact]

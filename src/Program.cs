@@ -3,7 +3,6 @@ using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Windows.Forms;
-using DalmeLix;
 
 
 namespace DalmeLix
@@ -25,10 +24,9 @@ namespace DalmeLix
 
 					for(int iArg = 0; iArg<args.Length; iArg++) 
 					{
-						string arg_org=args[iArg];
-						string arg = arg_org.ToUpper();
+						string arg = args[iArg].ToUpper();
 						
-						switch ((arg.ToUpper()))
+						switch (arg)
 						{
 							case "/?" :
 								MessageBox.Show("/path=\"C:\\...\\machines\\\"	Pfad auf dem Recht erlaubt gesetzt werden soll","DalmeLix",MessageBoxButtons.OK,MessageBoxIcon.Information);
